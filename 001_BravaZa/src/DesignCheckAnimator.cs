@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace BravaZa
+{
+
+/// <summary>
+/// Has no fields or methods, so adding it to an object changes nothing.
+/// </summary>
+public class DesignCheckAnimator : MonoBehaviour
+{
+	public DesignCheckAnimator() {
+	}
+}
+
+}

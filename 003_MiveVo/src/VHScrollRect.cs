@@ -1,0 +1,133 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using System;
+
+/// <summary>
+/// Scroll rect nested inside a ParentScroll that sends each drag to itself or to the parent by its
+/// first direction.
+/// </summary>
+public class VHScrollRect : ScrollRect {
+    public ScrollRect parentScroll;
+    ScrollRect scroll;
+    public int test;
+    public bool isVertical;
+    bool isSelf;
+    public Action begeinDragDel;
+
+    public Action endDragDel;
+
+    public bool CanScroll=true;
+
+    protected override void Awake()
+    {
+        // Expects the parent scroll exactly three levels up; ParentScroll.Start sets it again.
+        parentScroll = transform.parent.parent.parent.GetComponent<ScrollRect>();
+        scroll = GetComponent<ScrollRect>();
+    }
+    public override void OnBeginDrag(PointerEventData eventData)
+    {
+        // Reads touch 0, so this needs an active touch; with mouse input GetTouch throws.
+        Vector2 deltaPosition = Input.GetTouch(0).deltaPosition;
+        if (isVertical)
+        {
+            // Vertical lists keep mostly vertical drags; anything else goes to the parent, whose
+            // callbacks then run.
+            if (Mathf.Abs(deltaPosition.x) < Mathf.Abs(deltaPosition.y))
+            {
+                isSelf = true;
+              
+                base.OnBeginDrag(eventData);
+            }
+            else
+            {
+                isSelf = false;
+     
+                parentScroll.OnBeginDrag(eventData);
+                if(begeinDragDel!=null)
+                {
+                    begeinDragDel();
+                }
+            }
+        }
+        else
+        {
+            if (Mathf.Abs(deltaPosition.x) > Mathf.Abs(deltaPosition.y))
+            {
+                isSelf = true;
+               
+                base.OnBeginDrag(eventData);
+            }
+            else
+            {
+                isSelf = false;
+         
+                parentScroll.OnBeginDrag(eventData);
+                if (begeinDragDel != null)
+                {
+                    begeinDragDel();
+                }
+            }
+        }
+       
+    }
+    public override void OnDrag(PointerEventData eventData)
+    {
+        // Blocks only dragging. Begin and end drag are still forwarded.
+        if(!CanScroll)
+        {
+            return;
+        }
+        if (isSelf)
+        {
+           
+            base.OnDrag(eventData);
+        }
+        else
+        {
+            parentScroll.OnDrag(eventData);
+        }
+    }
+    public override void OnEndDrag(PointerEventData eventData)
+    {
+        // Sends the end to the same target that received the begin.
+        if (isSelf)
+        {
+           
+            base.OnEndDrag(eventData);
+        }
+        else
+        {
+            parentScroll.OnEndDrag(eventData);
+            if (endDragDel != null)
+            {
+                endDragDel();
+            }
+        }
+        
+    }
+
+    public  static System.Collections.Generic.List<T> GetChilds<T>(Transform t, bool IsObjectActive = true)
+    {
+        System.Collections.Generic.List<T> list = new System.Collections.Generic.List<T>();
+        for (int i = 0; i < t.childCount; i++)
+        {
+            if (IsObjectActive || t.GetChild(i).gameObject.activeInHierarchy)
+            {
+                list.Add(t.GetChild(i).GetComponent<T>());
+            }
+        }
+        return list;
+    }
+    public  void SetContent()
+    {
+        // Counts active direct children of this object, not of content.
+        int itemCount = GetChilds<Transform>(transform, false).Count;
+        GridLayoutGroup gridGroup = this.scroll.content.GetComponent<GridLayoutGroup>();
+        int line = Mathf.CeilToInt(itemCount * 1f / gridGroup.constraintCount);
+        Vector2 size = this.scroll.content.sizeDelta;
+        // Uses line+1 gaps, so there is one spacing more than the gaps between rows.
+        size.y = gridGroup.cellSize.y * line + gridGroup.spacing.y * (line + 1) + gridGroup.padding.top + gridGroup.padding.bottom;
+        this.scroll.content.sizeDelta = size;
+    }
+}
