@@ -121,8 +121,8 @@ public class VHScrollRect : ScrollRect {
     }
     public  void SetContent()
     {
-        // Counts active direct children of this object, not of content.
-        int itemCount = GetChilds<Transform>(transform, false).Count;
+        // Counts the active items in content.
+        int itemCount = GetChilds<Transform>(scroll.content, false).Count;
         GridLayoutGroup gridGroup = this.scroll.content.GetComponent<GridLayoutGroup>();
         int line = Mathf.CeilToInt(itemCount * 1f / gridGroup.constraintCount);
         Vector2 size = this.scroll.content.sizeDelta;

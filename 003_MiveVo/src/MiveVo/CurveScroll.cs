@@ -80,7 +80,10 @@ namespace MiveVo
             if (IsTest && Input.GetKeyUp(KeyCode.A))
             {
                 if (ActiveList.Count != 0)
+                {
                     GameObject.Destroy(ActiveList[0].gameObject);
+                    ActiveList.RemoveAt(0);
+                }
                 UpdateContent();
                 SetHeight();
             }

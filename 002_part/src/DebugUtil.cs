@@ -1,0 +1,35 @@
+/// <summary>
+/// Project-wide logging entry that passes each message on to UnityEngine.Debug.
+/// </summary>
+public static class DebugUtil
+{
+    public static void Log(object message)
+    {
+        UnityEngine.Debug.Log(message);
+    }
+
+    public static void LogFormat(string format, params object[] args)
+    {
+        UnityEngine.Debug.LogFormat(format, args);
+    }
+
+    public static void LogWarning(object message)
+    {
+        UnityEngine.Debug.LogWarning(message);
+    }
+
+    public static void LogWarningFormat(string format, params object[] args)
+    {
+        UnityEngine.Debug.LogWarningFormat(format, args);
+    }
+
+    public static void LogError(object message)
+    {
+        UnityEngine.Debug.LogError(message);
+    }
+
+    public static void LogErrorFormat(string format, params object[] args)
+    {
+        UnityEngine.Debug.LogErrorFormat(format, args);
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// UI音效类型
+/// </summary>
+public enum UIDataSoundType
+{
+    ui_10000,
+}

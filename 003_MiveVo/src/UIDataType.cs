@@ -1,0 +1,7 @@
+/// <summary>
+/// UI类型
+/// </summary>
+public enum UIDataType
+{
+    UIBtn,
+}
