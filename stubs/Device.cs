@@ -22,18 +22,11 @@ namespace UnityEngine
 
     public enum KeyCode { A = 97 }
 
-    public struct Touch
-    {
-        public Vector2 deltaPosition;
-    }
-
     /// <summary>Input state that the host sets; keys released are forgotten after each frame.</summary>
     public static class Input
     {
         public static Vector3 mousePosition;
-        public static Touch[] touches = new Touch[0];
         public static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
-        public static Touch GetTouch(int index) => touches[index];
         public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
     }
 

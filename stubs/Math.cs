@@ -49,10 +49,12 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Deg2Rad = MathF.PI / 180;
         public static float Sin(float f) => MathF.Sin(f);
         public static float Cos(float f) => MathF.Cos(f);
         public static float Abs(float f) => MathF.Abs(f);
         public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public record struct Rect(float x, float y, float width, float height)

@@ -85,6 +85,17 @@ public class CurveScrollTests : SceneTest
     }
 
     [Fact]
+    public void CurveScroll_RemoveGameObject_KeepsTheItemsThatTheContentHeldAtAwake()
+    {
+        CurveScroll curve = BuildCurve(1);
+        RectTransform held = curve.ActiveList[0];
+        GameObject card = new GameObject("Card");
+        curve.AddGameObject(card);
+        curve.RemoveGameObject(card);
+        Assert.Equal(new[] { held }, curve.ActiveList);
+    }
+
+    [Fact]
     public void CurveScroll_ShowTween_SlidesItemsInOverOneSecond()
     {
         CurveScroll curve = BuildCurve(2);
@@ -124,6 +135,10 @@ public class CurveScrollTests : SceneTest
         Assert.Equal(180, curve.Content.sizeDelta.x);
     }
 
+    /// <summary>How many listeners the scroll's onValueChanged holds.</summary>
+    static int Listeners(ScrollRect scroll) => ((System.Collections.ICollection)typeof(UnityEngine.Events.UnityEvent<Vector2>)
+        .GetField("calls", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(scroll.onValueChanged)).Count;
+
     [Fact]
     public void CurveScroll_EditorGizmoPass_DrawsTheArc()
     {
@@ -131,8 +146,10 @@ public class CurveScrollTests : SceneTest
         curve.gameObject.SendMessage("OnDrawGizmos");
         Assert.Empty(Gizmos.drawn);
         curve.IsEditor = true;
+        int listeners = Listeners(curve.scroll);
         curve.gameObject.SendMessage("OnDrawGizmos");
         Assert.Equal(102, Gizmos.drawn.Count);
+        Assert.Equal(listeners, Listeners(curve.scroll));
         Assert.All(Gizmos.drawn, sphere => Assert.Equal(Color.red, sphere.color));
         Assert.Equal(CurveScroll.slerp(Vector3.zero, Right, 0.5f, false, curve.SlerpValue), Gizmos.drawn[50].center);
         Assert.Equal(Vector3.zero, Gizmos.drawn[100].center);

@@ -8,8 +8,8 @@ public class ParentScrollTests : SceneTest
     ScrollRect pager;
     VHScrollRect[] pages = new VHScrollRect[3];
 
-    /// <summary>A sideways pager 800 wide over three vertical pages of 7 items in 2 columns.</summary>
-    ParentScroll BuildPager()
+    /// <summary>A sideways pager 800 wide over vertical pages of 7 items in 2 columns.</summary>
+    ParentScroll BuildPager(int pageCount = 3)
     {
         RectTransform rect = NewRect("Pager", null);
         pager = rect.gameObject.AddComponent<ScrollRect>();
@@ -18,7 +18,7 @@ public class ParentScrollTests : SceneTest
         pager.viewport.sizeDelta = new Vector2(800, 600);
         pager.content = NewRect("Content", pager.viewport);
         pager.content.gameObject.AddComponent<GridLayoutGroup>().cellSize = new Vector2(800, 600);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < pageCount; i++)
         {
             pages[i] = NewRect("Page", pager.content).gameObject.AddComponent<VHScrollRect>();
             pages[i].horizontal = false;
@@ -35,14 +35,12 @@ public class ParentScrollTests : SceneTest
         return parent;
     }
 
-    /// <summary>Delivers a touch drag as the EventSystem does: begin, drag, end.</summary>
+    /// <summary>Delivers a mouse drag, with no touch, as the EventSystem does: begin, drag, end.</summary>
     static void Drag(VHScrollRect page, float x, float y)
     {
-        Input.touches = new[] { new Touch { deltaPosition = new Vector2(x, y) } };
         Input.mousePosition = new Vector3(1000, 300, 0);
-        var eventData = new PointerEventData { position = new Vector2(1000, 300) };
+        var eventData = new PointerEventData { position = new Vector2(1000, 300), delta = new Vector2(x, y) };
         page.OnBeginDrag(eventData);
-        eventData.delta = new Vector2(x, y);
         page.OnDrag(eventData);
         Input.mousePosition = new Vector3(1000 + x, 300 + y, 0);
         page.OnEndDrag(eventData);
@@ -87,6 +85,15 @@ public class ParentScrollTests : SceneTest
     }
 
     [Fact]
+    public void ParentScroll_SinglePage_SnapsBackToItsStart()
+    {
+        ParentScroll parent = BuildPager(1);
+        Drag(pages[0], -300, 0);
+        Frames(60);
+        Assert.Equal((0, 0f), (parent.CurView, pager.content.anchoredPosition.x));
+    }
+
+    [Fact]
     public void ParentScroll_MostlyVerticalDrag_ScrollsThePageItself()
     {
         ParentScroll parent = BuildPager();
@@ -113,6 +120,6 @@ public class ParentScrollTests : SceneTest
         ParentScroll parent = BuildPager();
         NewRect("Hidden", pages[0].content).gameObject.SetActive(false);
         parent.SetChildContent();
-        Assert.All(pages, page => Assert.Equal(450, page.content.sizeDelta.y));
+        Assert.All(pages, page => Assert.Equal(430, page.content.sizeDelta.y));
     }
 }

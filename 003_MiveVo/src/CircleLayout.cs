@@ -25,10 +25,9 @@ public class CircleLayout : MonoBehaviour
 
         for (int i = 0; i < ChildCount; i++)
         {
-            // Child i sits at Angle*i + OffsetAngle degrees. 3.14/180 is a rough
-            // degrees-to-radians factor, so large angles drift slightly.
-            float x_Pos = centerPos.x + radius * Mathf.Cos((Angle * i + OffsetAngle) * 3.14f / 180);
-            float y_Pos = centerPos.y + radius * Mathf.Sin((Angle * i + OffsetAngle) * 3.14f / 180);
+            // Child i sits at Angle*i + OffsetAngle degrees.
+            float x_Pos = centerPos.x + radius * Mathf.Cos((Angle * i + OffsetAngle) * Mathf.Deg2Rad);
+            float y_Pos = centerPos.y + radius * Mathf.Sin((Angle * i + OffsetAngle) * Mathf.Deg2Rad);
             transform.GetChild(i).localPosition = new Vector3(x_Pos, y_Pos, 0f);
         }
 

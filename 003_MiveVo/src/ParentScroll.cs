@@ -85,9 +85,8 @@ public class ParentScroll : MonoBehaviour
 
             }
         }
-        // Page index as a normalized position. Example: page 2 of 5 gives 0.5. When count is 1
-        // this divides by zero.
-        float value = (CurView * 1f) / (count - 1);
+        // Page index as a normalized position. Example: page 2 of 5 gives 0.5; a single page is 0.
+        float value = count > 1 ? (CurView * 1f) / (count - 1) : 0;
 
         // Duration equals the normalized distance, so a full-width snap lasts 1 s.
         DOTween.To(() => scroll.horizontalNormalizedPosition, x => scroll.horizontalNormalizedPosition = x, value, Mathf.Abs(value - scroll.horizontalNormalizedPosition));
@@ -116,8 +115,8 @@ public class ParentScroll : MonoBehaviour
     {
         Vector2 Vect = contentRect.sizeDelta;
 
-        // Uses count+1 gaps, unlike CurveScroll, which uses count-1.
-        Vect.x = (contentRect.GetComponent<GridLayoutGroup>().cellSize.x) * count + contentRect.GetComponent<GridLayoutGroup>().spacing.x * (count + 1) + contentRect.GetComponent<GridLayoutGroup>().padding.left + contentRect.GetComponent<GridLayoutGroup>().padding.right;
+        // n pages plus n-1 gaps plus padding, as in CurveScroll.
+        Vect.x = (contentRect.GetComponent<GridLayoutGroup>().cellSize.x) * count + contentRect.GetComponent<GridLayoutGroup>().spacing.x * (count - 1) + contentRect.GetComponent<GridLayoutGroup>().padding.left + contentRect.GetComponent<GridLayoutGroup>().padding.right;
         contentRect.sizeDelta = Vect;
 
     }

@@ -27,8 +27,8 @@ public class VHScrollRect : ScrollRect {
     }
     public override void OnBeginDrag(PointerEventData eventData)
     {
-        // Reads touch 0, so this needs an active touch; with mouse input GetTouch throws.
-        Vector2 deltaPosition = Input.GetTouch(0).deltaPosition;
+        // The pointer's delta, from a touch or a mouse alike.
+        Vector2 deltaPosition = eventData.delta;
         if (isVertical)
         {
             // Vertical lists keep mostly vertical drags; anything else goes to the parent, whose
@@ -126,8 +126,8 @@ public class VHScrollRect : ScrollRect {
         GridLayoutGroup gridGroup = this.scroll.content.GetComponent<GridLayoutGroup>();
         int line = Mathf.CeilToInt(itemCount * 1f / gridGroup.constraintCount);
         Vector2 size = this.scroll.content.sizeDelta;
-        // Uses line+1 gaps, so there is one spacing more than the gaps between rows.
-        size.y = gridGroup.cellSize.y * line + gridGroup.spacing.y * (line + 1) + gridGroup.padding.top + gridGroup.padding.bottom;
+        // Gaps only between rows; an empty list has none.
+        size.y = gridGroup.cellSize.y * line + gridGroup.spacing.y * Mathf.Max(line - 1, 0) + gridGroup.padding.top + gridGroup.padding.bottom;
         this.scroll.content.sizeDelta = size;
     }
 }

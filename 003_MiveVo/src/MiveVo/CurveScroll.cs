@@ -41,6 +41,7 @@ namespace MiveVo
         void Awake()
         {
             scroll = transform.GetComponent<ScrollRect>();
+            scroll.onValueChanged.RemoveListener(OnValueChange);
             grid = transform.GetComponentInChildren<GridLayoutGroup>();
             Content = grid.transform as RectTransform;
             ActiveList = new List<RectTransform>(GetChilds<RectTransform>(Content.transform, false));
@@ -112,8 +113,7 @@ namespace MiveVo
 
         void TestEditor()
         {
-            // Runs Awake again on every gizmo draw, which adds one more onValueChanged listener
-            // each time.
+            // Runs Awake again on every gizmo draw; Awake first drops the listeners it added before.
             Awake();
             UpdateContent();
 
@@ -281,8 +281,8 @@ namespace MiveVo
 
 
             UpdateContent();
-            // Lists are added to in step with SubGoList, but only when go is new; RemoveGameObject
-            // relies on the indexes matching.
+            // RemoveGameObject relies on AllItemList's indexes matching SubGoList's, which holds
+            // while each go is added once.
             AllItemList.Add(ItemParent);
             ActiveList.Add(ItemParent);
 
@@ -305,7 +305,7 @@ namespace MiveVo
                     GameObject.Destroy(AllItemList[i].gameObject);
                     // The loop goes on after a removal, so the entry that moves into slot i is
                     // skipped.
-                    ActiveList.RemoveAt(i);
+                    ActiveList.Remove(AllItemList[i]);
                     SubGoList.RemoveAt(i);
                     AllItemList.RemoveAt(i);
                 }
