@@ -34,9 +34,8 @@ public static class LogUtil
             return;
         }
 
-        var json = SerializeFunc(obj);
         // Prefix goes on its own line above the converted text.
-        DebugUtil.LogFormat("{0}\n{1}", prefix, json);
+        DebugUtil.LogFormat("{0}\n{1}", prefix, SerializeFunc(obj));
     }
 
     public static void LogWarning(object obj)
@@ -56,8 +55,7 @@ public static class LogUtil
             return;
         }
 
-        var json = SerializeFunc(obj);
-        DebugUtil.LogWarningFormat("{0}\n{1}", prefix, json);
+        DebugUtil.LogWarningFormat("{0}\n{1}", prefix, SerializeFunc(obj));
     }
 
     /// <summary>
@@ -70,7 +68,6 @@ public static class LogUtil
 
     public static void LogError(string prefix, object obj)
     {
-        var json = SerializeFunc(obj);
-        DebugUtil.LogErrorFormat("{0}\n{1}", prefix, json);
+        DebugUtil.LogErrorFormat("{0}\n{1}", prefix, SerializeFunc(obj));
     }
 }

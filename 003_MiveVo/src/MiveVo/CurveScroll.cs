@@ -207,8 +207,7 @@ namespace MiveVo
         }
         Vector3 GetPosByProgress(float value)
         {
-            Vector3 point = slerp(left, right, value, false, SlerpValue);
-            return point;
+            return slerp(left, right, value, false, SlerpValue);
         }
         Vector3 GetPos(Vector3 pos)
         {

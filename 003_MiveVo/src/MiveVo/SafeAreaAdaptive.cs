@@ -28,14 +28,9 @@ namespace MiveVo
 
             UIUtils.SetUIFullScreen(rectTF);
 
-            float x = safeAreaAnchors.x;
-            float y = safeAreaAnchors.y;
-            float width = safeAreaAnchors.width;
-            float height = safeAreaAnchors.height;
-
             // width and height are used as right and top insets, so offsetMax takes them negated.
-            rectTF.offsetMin = new Vector2(x, y);
-            rectTF.offsetMax = new Vector2(-width, -height);
+            rectTF.offsetMin = new Vector2(safeAreaAnchors.x, safeAreaAnchors.y);
+            rectTF.offsetMax = new Vector2(-safeAreaAnchors.width, -safeAreaAnchors.height);
         }
     }
 }

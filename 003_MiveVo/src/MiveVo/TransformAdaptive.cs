@@ -24,8 +24,6 @@ namespace MiveVo
             // Reset first so that repeated calls do not compound the scale.
             tf.localScale = Vector3.one;
 
-            float height = Screen.height;
-            float width = Screen.width;
             float targetRatio = AdaptiveConst.StandardAspectRatio;
             float currRatio = AdaptiveConst.CurrAspectRatio;
             float scale = 0;

@@ -38,10 +38,6 @@ namespace MiveVo
             float standardHeight = AdaptiveConst.StandardResolution.y;  //标准高度 = 设计稿高度 
             float standardWidth = AdaptiveConst.StandardResolution.x;   //标准宽度 = 设计稿宽度
 
-            //屏幕宽高
-            float screenHeight = Screen.height;
-            float screenWidth = Screen.width;
-
             //标准宽高比 
             float targetRatio = AdaptiveConst.StandardAspectRatio;
             //当前屏幕宽高比
