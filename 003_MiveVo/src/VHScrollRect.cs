@@ -107,12 +107,12 @@ public class VHScrollRect : ScrollRect {
         
     }
 
-    public  static System.Collections.Generic.List<T> GetChilds<T>(Transform t, bool IsObjectActive = true)
+    public  static System.Collections.Generic.List<T> GetChilds<T>(Transform t, bool includeInactive = true)
     {
         System.Collections.Generic.List<T> list = new System.Collections.Generic.List<T>();
         for (int i = 0; i < t.childCount; i++)
         {
-            if (IsObjectActive || t.GetChild(i).gameObject.activeInHierarchy)
+            if (includeInactive || t.GetChild(i).gameObject.activeInHierarchy)
             {
                 list.Add(t.GetChild(i).GetComponent<T>());
             }

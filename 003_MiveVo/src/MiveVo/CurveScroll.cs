@@ -218,12 +218,12 @@ namespace MiveVo
         /// <summary>
         /// 返回子对象
         /// </summary>
-        public static List<T> GetChilds<T>(Transform t, bool IsObjectActive = true)
+        public static List<T> GetChilds<T>(Transform t, bool includeInactive = true)
         {
             List<T> list = new List<T>();
             for (int i = 0; i < t.childCount; i++)
             {
-                if (IsObjectActive || t.GetChild(i).gameObject.activeInHierarchy)
+                if (includeInactive || t.GetChild(i).gameObject.activeInHierarchy)
                 {
                     list.Add(t.GetChild(i).GetComponent<T>());
                 }
