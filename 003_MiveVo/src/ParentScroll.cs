@@ -41,7 +41,7 @@ public class ParentScroll : MonoBehaviour
         {
             item.isVertical = true;
             item.parentScroll = scroll;
-            item.begeinDragDel = OnBeginDrag;
+            item.beginDragDel = OnBeginDrag;
             item.endDragDel = OnEndDrag;
 
         }

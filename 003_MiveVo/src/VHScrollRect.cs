@@ -13,7 +13,7 @@ public class VHScrollRect : ScrollRect {
     public int test;
     public bool isVertical;
     bool isSelf;
-    public Action begeinDragDel;
+    public Action beginDragDel;
 
     public Action endDragDel;
 
@@ -44,9 +44,9 @@ public class VHScrollRect : ScrollRect {
                 isSelf = false;
      
                 parentScroll.OnBeginDrag(eventData);
-                if(begeinDragDel!=null)
+                if(beginDragDel!=null)
                 {
-                    begeinDragDel();
+                    beginDragDel();
                 }
             }
         }
@@ -63,9 +63,9 @@ public class VHScrollRect : ScrollRect {
                 isSelf = false;
          
                 parentScroll.OnBeginDrag(eventData);
-                if (begeinDragDel != null)
+                if (beginDragDel != null)
                 {
-                    begeinDragDel();
+                    beginDragDel();
                 }
             }
         }
