@@ -63,7 +63,7 @@ namespace MiveVo
             UpdateContent();
             // Slides the items in from 1500 units to 0 over 1.5 s, bending them again on each
             // step.
-            DG.Tweening.DOTween.To(() => 1500, T => { ItemOffset_X = T; SetHeight(); }, 0, 1.5f)
+            DG.Tweening.DOTween.To(() => 1500, offsetX => { ItemOffset_X = offsetX; SetHeight(); }, 0, 1.5f)
                 .SetUpdate(UpdateType.Normal);
         }
         #endregion
@@ -292,7 +292,7 @@ namespace MiveVo
             ItemOffset_X = OffSetFrom;
             SetHeight();
             // Always starts from OffSetFrom, so a tween still running is overridden.
-            return  DOTween.To(() => OffSetFrom, T => { ItemOffset_X = T; SetHeight(); }, 0, 1).SetEase(Ease.InOutQuad); 
+            return  DOTween.To(() => OffSetFrom, offsetX => { ItemOffset_X = offsetX; SetHeight(); }, 0, 1).SetEase(Ease.InOutQuad); 
 
         }
         public void RemoveGameObject(GameObject go)
